@@ -37,6 +37,7 @@ namespace M_P_SYSCONFIG
                     con.Close();
                     return flag;
                 }
+                con.Close();
             }
             catch
             {
@@ -76,9 +77,8 @@ namespace M_P_SYSCONFIG
 
             try
             {
-                // Any non-negative count counts as success, so an update that touches zero rows
-                // still returns true.
-                if (cmd.ExecuteNonQuery() >= 0)
+                // Success needs at least one updated row; an unknown code gives false.
+                if (cmd.ExecuteNonQuery() > 0)
                 {
                     con.Close();
                     flag = true;
