@@ -18,9 +18,9 @@ namespace M_P_SYSCONFIG
             con = MainForm.con;
 
             SqlCommand cmd = new SqlCommand("proc_DeleteConfig", con);
-            SqlParameter p = new SqlParameter("configCode", configCode);
-            p.Direction = ParameterDirection.Input;
-            cmd.Parameters.Add(p);
+            SqlParameter codeParam = new SqlParameter("configCode", configCode);
+            codeParam.Direction = ParameterDirection.Input;
+            cmd.Parameters.Add(codeParam);
             cmd.CommandType = CommandType.StoredProcedure;
 
             // Opened only when Closed; a Broken or already Open connection is used as it is.
@@ -51,20 +51,20 @@ namespace M_P_SYSCONFIG
         public bool Modify(Config config)
         {
             con = MainForm.con;
-            SqlParameter param = new SqlParameter("configCode", config.ConfigCode);
-            param.Direction = ParameterDirection.Input;
+            SqlParameter codeParam = new SqlParameter("configCode", config.ConfigCode);
+            codeParam.Direction = ParameterDirection.Input;
 
-            SqlParameter param2 = new SqlParameter("configName", config.ConfigName);
-            param2.Direction = ParameterDirection.Input;
+            SqlParameter nameParam = new SqlParameter("configName", config.ConfigName);
+            nameParam.Direction = ParameterDirection.Input;
 
-            SqlParameter param3 = new SqlParameter("configValues", config.ConfigValues);
-            param3.Direction = ParameterDirection.Input;
+            SqlParameter valuesParam = new SqlParameter("configValues", config.ConfigValues);
+            valuesParam.Direction = ParameterDirection.Input;
 
             SqlParameter[] parameters = new SqlParameter[]
             {
-                param,
-                param2,
-                param3
+                codeParam,
+                nameParam,
+                valuesParam
             };
 
             SqlCommand cmd = new SqlCommand("proc_ModifyConfig", con);
@@ -101,22 +101,22 @@ namespace M_P_SYSCONFIG
         public bool AddConfig(Config config)
         {
             con = MainForm.con;
-            SqlParameter param = new SqlParameter("configCode", config.ConfigCode);
-            param.Direction = ParameterDirection.Input;
+            SqlParameter codeParam = new SqlParameter("configCode", config.ConfigCode);
+            codeParam.Direction = ParameterDirection.Input;
 
-            SqlParameter param2 = new SqlParameter("configName", config.ConfigName);
-            param2.Direction = ParameterDirection.Input;
+            SqlParameter nameParam = new SqlParameter("configName", config.ConfigName);
+            nameParam.Direction = ParameterDirection.Input;
 
-            SqlParameter param3 = new SqlParameter("configValues", config.ConfigValues);
-            param3.Direction = ParameterDirection.Input;
+            SqlParameter valuesParam = new SqlParameter("configValues", config.ConfigValues);
+            valuesParam.Direction = ParameterDirection.Input;
 
 
           
             SqlParameter[] parameters = new SqlParameter[]
             {
-                param,
-                param2,
-                param3
+                codeParam,
+                nameParam,
+                valuesParam
                
             };
 
