@@ -2,7 +2,7 @@ using Xunit;
 
 namespace M_P_SYSCONFIG
 {
-    //每个工作一个测试, 经MainForm.con连到SQL Server替身
+    //经MainForm.con连到SQL Server替身
     public class ConfigServiceTests
     {
         private static Config NewConfig(string code, string values)
